@@ -10,7 +10,7 @@ namespace org.matheval.Functions
         public List<FunctionDef> GetInfo()
         {
             var l = new List<FunctionDef>();
-            l.Add(new FunctionDef("getitem", new Type[] { typeof(decimal), typeof(object), typeof(string) }, typeof(string), 3));
+            l.Add(new FunctionDef("setitem", new Type[] { typeof(decimal), typeof(object), typeof(string) }, typeof(string), 3));
             return l;
         }
         /// <inheritdoc />

@@ -50,6 +50,12 @@ namespace Tests
             Assert.Equal(expected, Call(new setitemFunction(), "", (decimal)index, list, "X"));
         }
 
+        [Fact]
+        public void SetitemIsDefinedUnderItsOwnName()
+        {
+            Assert.All(new setitemFunction().GetInfo(), d => Assert.Equal("setitem", d.Name));
+        }
+
         [Theory]
         [InlineData(typeof(strFunction))]
         [InlineData(typeof(stringFunction))]
