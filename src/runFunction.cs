@@ -25,10 +25,10 @@ namespace org.matheval.Functions
             try
             {
                 var strPath = Afe_Common.ToString(args["1"], dc.WorkingCulture) ?? string.Empty;
-                var wrf = false;
+                var waitForExit = false;
                 if (args.TryGetValue("2", out var rawWait) && rawWait != null)
                 {
-                    wrf = Afe_Common.ToBool(rawWait, dc.WorkingCulture);
+                    waitForExit = Afe_Common.ToBool(rawWait, dc.WorkingCulture);
                 }
 
                 var strParameters = string.Empty;
@@ -37,7 +37,7 @@ namespace org.matheval.Functions
                     strParameters = Afe_Common.ToString(rawParam, dc.WorkingCulture) ?? string.Empty;
                 }
 
-                var result = RunLocal(strPath, strParameters, wrf);
+                var result = RunLocal(strPath, strParameters, waitForExit);
                 return CombineOutput(result.StandardOutput, result.StandardError);
             }
             catch (Win32Exception exception) when (exception.NativeErrorCode == 2)
