@@ -56,7 +56,7 @@ namespace org.matheval.Functions
         private static RunResult RunLocal(string path, string parameters, bool waitForExit)
         {
             var result = new RunResult();
-            using var proc = new System.Diagnostics.Process();
+            using var proc = new Process();
 
             ConfigureStartInfo(proc.StartInfo, path ?? string.Empty, parameters ?? string.Empty);
             result.Started = proc.Start();
