@@ -21,18 +21,18 @@ namespace org.matheval.Functions
                 string s = Afe_Common.ToString(args["2"], dc.WorkingCulture);
                 List<string> l = s.Split(',', StringSplitOptions.TrimEntries).ToList();
                 string v = Afe_Common.ToString(args["3"], dc.WorkingCulture);
-                int d = Convert.ToInt32(Afe_Common.ToDecimal(args["1"], dc.WorkingCulture)) - 1;
-                if (d < 0)
+                int index = Convert.ToInt32(Afe_Common.ToDecimal(args["1"], dc.WorkingCulture)) - 1;
+                if (index < 0)
                 {
                     return s;
                 }
 
-                while (l.Count <= d)
+                while (l.Count <= index)
                 {
                     l.Add("");
                 }
 
-                l[d] = v;
+                l[index] = v;
                 return string.Join(",", l);
             }
             catch
